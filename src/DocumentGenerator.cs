@@ -113,6 +113,7 @@ namespace MyComponent
                 myStreamOut.Position = 0;
                 System.IO.StreamReader sr = new System.IO.StreamReader(myStreamOut);
                 string txt = sr.ReadToEnd();
+                return txt;
             }
 
             return result.OuterXml;

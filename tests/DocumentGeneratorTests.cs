@@ -15,6 +15,10 @@ public class DocumentGeneratorTests
         string result = DocumentGenerator.TransformXML("<order><item>Pen</item><item>Ink</item></order>", xslt);
 
         Assert.Equal("<list><name>Pen</name><name>Ink</name></list>", result);
+
+        string text = "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'><xsl:output method='text'/>"
+            + "<xsl:template match='/order'><xsl:value-of select='count(item)'/> items</xsl:template></xsl:stylesheet>";
+        Assert.Equal("2 items", DocumentGenerator.TransformXML("<order><item>Pen</item><item>Ink</item></order>", text));
     }
 
     [Fact]
