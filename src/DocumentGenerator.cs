@@ -74,19 +74,17 @@ namespace MyComponent
             xslDoc.XmlResolver = null;
             xslDoc.InnerXml = xslt;
 
-            // Despite the names, xsltBytes holds the data document and xsltBytes2 holds the
-            // stylesheet.
-            byte[] xsltBytes = System.Text.Encoding.UTF8.GetBytes(xmlDoc.OuterXml);
-            byte[] xsltBytes2 = System.Text.Encoding.UTF8.GetBytes(xslDoc.OuterXml);
-            System.IO.MemoryStream xsltStream = new System.IO.MemoryStream(xsltBytes2);
-            System.IO.MemoryStream xmlInputStream = new System.IO.MemoryStream(xsltBytes);
+            byte[] xmlBytes = System.Text.Encoding.UTF8.GetBytes(xmlDoc.OuterXml);
+            byte[] xsltBytes = System.Text.Encoding.UTF8.GetBytes(xslDoc.OuterXml);
+            System.IO.MemoryStream xsltStream = new System.IO.MemoryStream(xsltBytes);
+            System.IO.MemoryStream xmlInputStream = new System.IO.MemoryStream(xmlBytes);
 
             System.Xml.XmlTextReader styleTextReader = new System.Xml.XmlTextReader(xsltStream);
             styleTextReader.XmlResolver = null;
             System.Xml.XmlReaderSettings xmlInputSettings = new System.Xml.XmlReaderSettings();
             xmlInputSettings.DtdProcessing = System.Xml.DtdProcessing.Parse;
             xmlInputSettings.XmlResolver = null;
-            System.Xml.XPath.XPathDocument xslInputDoc = new System.Xml.XPath.XPathDocument(System.Xml.XmlReader.Create(xmlInputStream, xmlInputSettings));
+            System.Xml.XPath.XPathDocument xmlInputDoc = new System.Xml.XPath.XPathDocument(System.Xml.XmlReader.Create(xmlInputStream, xmlInputSettings));
 
             // Passing true compiles the stylesheet with debug information enabled.
             System.Xml.Xsl.XslCompiledTransform myStyleTransform = new System.Xml.Xsl.XslCompiledTransform(true);
@@ -95,7 +93,7 @@ namespace MyComponent
             System.IO.Stream myStreamOut = new System.IO.MemoryStream();
             System.Xml.XmlWriter myResultsWriter = new System.Xml.XmlTextWriter(myStreamOut, Encoding.UTF8);
 
-            myStyleTransform.Transform(xslInputDoc, myResultsWriter);
+            myStyleTransform.Transform(xmlInputDoc, myResultsWriter);
             myResultsWriter.Flush();
             // The writer leaves the stream at its end, so it must be rewound before the result is
             // loaded.
