@@ -45,8 +45,7 @@ namespace MyComponent
             Buffer.BlockCopy(oSBytes, 0, oBytes, 0, oBytes.Length);
 
             System.Text.UTF8Encoding oUTF8Encoding = new System.Text.UTF8Encoding();
-            string sResult = oUTF8Encoding.GetString(oBytes);
-            return sResult;
+            return oUTF8Encoding.GetString(oBytes);
         }
 
         /// <summary>
@@ -110,8 +109,7 @@ namespace MyComponent
             {
                 myStreamOut.Position = 0;
                 System.IO.StreamReader sr = new System.IO.StreamReader(myStreamOut);
-                string txt = sr.ReadToEnd();
-                return txt;
+                return sr.ReadToEnd();
             }
 
             return result.OuterXml;
